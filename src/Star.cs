@@ -1,0 +1,73 @@
+using UnityEngine;
+
+/// <summary>
+/// Star.
+/// </summary>
+public class Star : MonoBehaviour
+{
+	
+	public float speed;
+	public static float spdMult = 1.0f;
+	public float rotSpeed = 1.0f;
+	public static bool inGame;
+	public int num;
+
+	void Start ()
+	{
+		// Every ball is destroyed after 10 seconds whether or not it left the screen.
+		Invoke("delObj", 10f);
+	}
+	
+	void Update ()
+	{
+		transform.GetChild(0).Rotate (0f, 0f, rotSpeed * Time.deltaTime);
+		transform.Translate (speed * Time.deltaTime*spdMult, 0, 0);	
+	}
+	
+	void OnTriggerEnter (Collider other)
+	{
+		if (inGame)
+			return;
+		// Only balls within 7 units of the centre kill, so balls entering from the edges cannot
+		// hit a craft that has wrapped there.
+		if (Mathf.Abs(transform.position.x) < 7)		
+		if (other.gameObject.GetComponent<Player> () != null) {
+			AudioManager.playBoom ();
+			ParticleManager.blowUp (new Vector2(other.transform.position.x, other.transform.position.y), new Color(0.5f, 0.5f, 1.0f));					
+			endGame ();
+		}		
+	}
+	
+	public void delObj(){
+		Destroy (gameObject);
+	}	
+	
+	/// <summary>
+	/// inGame doubles as a round-over flag; the guard ensures simultaneous hits end the round only
+	/// once.
+	/// </summary>
+	void endGame() {		
+		if (inGame)
+			return;		
+		inGame = true;
+		spdMult = 0f;
+		Player.killPlayers ();		
+		TimeManager.updateRecord ();
+		// Balls freeze for 0.35 s, then fly off at triple speed until the restart at 1.35 s.
+		Invoke ("clearField", 0.35f);
+		Invoke ("startGame", 1.35f);
+	}
+	
+	void clearField() {
+		spdMult = 3.0f;
+	}
+	
+	void startGame() {			
+		if (!inGame)
+			return;						
+		Player.createPlayers ();		
+		spdMult = 1.0f;
+		inGame = false;		
+		TimeManager.zeroTimer ();
+	}
+}

@@ -69,7 +69,8 @@ public class Program
 	static string screen () {
 		TimeManager time = game.GetComponent<TimeManager> ();
 		var crafts = GameObject.FindGameObjectsWithTag ("Player").Select (p => string.Format ("({0:0.00}, {1:0.00}{2})", p.transform.position.x, p.transform.position.y, p.GetComponent<Renderer> ().enabled ? "" : " hidden"));
-		var sprites = balls ().Select (s => s.transform.GetChild (0).GetComponent<tk2dSprite> ().spriteName).Distinct ();
-		return string.Format ("t={0:0.00} | {1} | {2} | crafts {3} | balls {4} ({5})", Time.time, time.current.shown?.Replace ('\n', ' '), time.record.shown?.Replace ('\n', ' '), string.Join (" ", crafts), balls ().Length, string.Join (", ", sprites));
+		Star[] stars = balls ();
+		var sprites = stars.Select (s => s.transform.GetChild (0).GetComponent<tk2dSprite> ().spriteName).Distinct ();
+		return string.Format ("t={0:0.00} | {1} | {2} | crafts {3} | balls {4} ({5})", Time.time, time.current.shown?.Replace ('\n', ' '), time.record.shown?.Replace ('\n', ' '), string.Join (" ", crafts), stars.Length, string.Join (", ", sprites));
 	}
 }

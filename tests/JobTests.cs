@@ -71,7 +71,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void nearHitEndsRoundOnceAndRestarts () {
+	public void nearHitEndsRoundAndRestarts () {
 		Program.step ("1");
 		hit (8);
 		Assert.False (Star.inGame);

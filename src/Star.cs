@@ -14,7 +14,7 @@ public class Star : MonoBehaviour
 
 	void Start ()
 	{
-		// Every ball is destroyed after 10 seconds whether or not it left the screen.
+		// Every ball is destroyed after 10 seconds whether or not it left the screen (see delObj).
 		Invoke("delObj", 10f);
 	}
 	
@@ -39,7 +39,11 @@ public class Star : MonoBehaviour
 	}
 	
 	public void delObj(){
-		Destroy (gameObject);
+		// The ball that ended the round holds the restart, so it stays until that has run.
+		if (IsInvoking ("startGame"))
+			Invoke ("delObj", 0.3f);
+		else
+			Destroy (gameObject);
 	}	
 	
 	/// <summary>

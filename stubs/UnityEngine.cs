@@ -176,6 +176,10 @@ namespace UnityEngine
 		public void Invoke (string methodName, float time) {
 			Engine.invokes.Add ((this, methodName, Time.time + time));
 		}
+
+		public bool IsInvoking (string methodName) {
+			return Engine.invokes.Any (i => i.b == this && i.m == methodName);
+		}
 	}
 
 	/// <summary>Renderer: whether the object is drawn.</summary>

@@ -85,6 +85,15 @@ public class JobTests
 	}
 
 	[Fact]
+	public void hitInABallsLastSecondsStillRestarts () {
+		Program.game.GetComponent<StarManager> ().createStar (new Vector3 (0, 0, 0), 0, 1);
+		Program.step ("9");
+		GameObject.FindGameObjectsWithTag ("Player") [0].transform.position = new Vector3 (0, 0, 0);
+		Program.step ("1.4");
+		Assert.False (Star.inGame);
+	}
+
+	[Fact]
 	public void beatenBestIsShownSavedAndLoadedAgain () {
 		Program.step ("1");
 		hit (0);

@@ -9,7 +9,7 @@ public class Star : MonoBehaviour
 	public float speed;
 	public static float spdMult = 1.0f;
 	public float rotSpeed = 1.0f;
-	public static bool inGame;
+	public static bool roundOver;
 	public int num;
 
 	void Start ()
@@ -26,7 +26,7 @@ public class Star : MonoBehaviour
 	
 	void OnTriggerEnter (Collider other)
 	{
-		if (inGame)
+		if (roundOver)
 			return;
 		// Only balls within 7 units of the centre kill, so balls entering from the edges cannot
 		// hit a craft that has wrapped there.
@@ -47,13 +47,12 @@ public class Star : MonoBehaviour
 	}	
 	
 	/// <summary>
-	/// inGame doubles as a round-over flag; the guard ensures simultaneous hits end the round only
-	/// once.
+	/// The guard ensures simultaneous hits end the round only once.
 	/// </summary>
 	void endGame() {		
-		if (inGame)
+		if (roundOver)
 			return;		
-		inGame = true;
+		roundOver = true;
 		spdMult = 0f;
 		Player.killPlayers ();		
 		TimeManager.updateRecord ();
@@ -67,11 +66,11 @@ public class Star : MonoBehaviour
 	}
 	
 	void startGame() {			
-		if (!inGame)
+		if (!roundOver)
 			return;						
 		Player.createPlayers ();		
 		spdMult = 1.0f;
-		inGame = false;		
+		roundOver = false;		
 		TimeManager.zeroTimer ();
 	}
 }

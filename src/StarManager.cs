@@ -107,7 +107,7 @@ public class StarManager : MonoBehaviour
 	/// every 2 s.
 	/// </summary>
 	public void wave() {
-		if (Star.inGame) {
+		if (Star.roundOver) {
 			Invoke ("wave", 0.3F);
 			return;
 		}	

@@ -22,7 +22,7 @@ public class TimeManager : MonoBehaviour {
 	}	
 
 	void Update() {
-		if (Star.inGame)
+		if (Star.roundOver)
 			return;
 		curTime += Time.deltaTime;
 		current.text = string.Format("Time\n{0:0.00}", curTime);

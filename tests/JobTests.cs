@@ -16,7 +16,7 @@ public class JobTests
 		Console.SetOut (log);
 		PlayerPrefs.path = Path.GetTempFileName ();
 		Player.dir = 0;
-		Star.inGame = false;
+		Star.roundOver = false;
 		Star.spdMult = 1;
 		BestTime.bestTime = 0;
 		Program.start ();
@@ -74,7 +74,7 @@ public class JobTests
 	public void nearHitEndsRoundAndRestarts () {
 		Program.step ("1");
 		hit (8);
-		Assert.False (Star.inGame);
+		Assert.False (Star.roundOver);
 		hit (0);
 		Assert.Matches (@"sound: boom\nparticles at \(0\.00, -0\.07\) in colour \(0\.5, 0\.5, 1\)", log.ToString ());
 		Assert.Equal (0, Star.spdMult);
@@ -90,7 +90,7 @@ public class JobTests
 		Program.step ("9");
 		GameObject.FindGameObjectsWithTag ("Player") [0].transform.position = new Vector3 (0, 0, 0);
 		Program.step ("1.4");
-		Assert.False (Star.inGame);
+		Assert.False (Star.roundOver);
 	}
 
 	[Fact]

@@ -53,8 +53,7 @@ public class Player : MonoBehaviour
 		{
              // Wraps horizontally by 27.4 units: at x = 13.8 the craft moves to -13.6, at x =
              // -13.8 to 13.6. The sign factor is |x|/x, never zero here since |x| > 13.7.
-             Vector3 playerPosition = new Vector3(transform.position.x - Mathf.Abs(transform.position.x)*27.4f/transform.position.x, transform.position.y,transform.position.z);
-             transform.position = playerPosition;
+             transform.position = new Vector3(transform.position.x - Mathf.Abs(transform.position.x)*27.4f/transform.position.x, transform.position.y,transform.position.z);
 		}
 	}
 	

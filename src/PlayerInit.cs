@@ -9,11 +9,9 @@ public class PlayerInit : MonoBehaviour {
 		
 		// The prefab's own position is edited before each Instantiate, so the copies spawn at x =
 		// -12 and x = 12.
-		Vector3 playerPosition = new Vector3 (-12, 0, player.transform.position.z);		
-		player.transform.position = playerPosition;
+		player.transform.position = new Vector3 (-12, 0, player.transform.position.z);
 		Instantiate (player);					
-		playerPosition = new Vector3 (12, 0, player.transform.position.z);
-		player.transform.position = playerPosition;
+		player.transform.position = new Vector3 (12, 0, player.transform.position.z);
 		Instantiate (player);			
 		
 	}

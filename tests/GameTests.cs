@@ -6,13 +6,13 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job, through the scene the example builds, with the branches the jobs rest on.
+/// Plays the game through the scene the example builds, with the branches its rules rest on.
 /// </summary>
-public class JobTests
+public class GameTests
 {
 	StringWriter log = new StringWriter ();
 
-	public JobTests () {
+	public GameTests () {
 		Console.SetOut (log);
 		PlayerPrefs.path = Path.GetTempFileName ();
 		Player.dir = 0;
